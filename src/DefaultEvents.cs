@@ -18,3 +18,22 @@ public class SwitchActorEvent : GameEvent
     public bool isActorSwitched;
     public GameObject NewActor;
 }
+
+/// <summary>
+/// Raised on the player to interact with what is in front; the interactor sets Source to the player.
+/// </summary>
+public class InteractEvent : GameEvent
+{
+    public GameObject Source;
+}
+
+/// <summary>
+/// Raised on a controlled object to give control back to the player.
+/// </summary>
+public class CancelEvent : GameEvent
+{
+}
+
+public class Cancel : GameEvent
+{
+}

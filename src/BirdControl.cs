@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BirdControl : MonoBehaviour
+{
+    public float Controlled;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FootStepsSFX : MonoBehaviour
+{
+    public AudioSource footSteps;
+}
