@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 // Plays the scene: each line of standard input is one frame, the names of the keys that go down in
 // it, with an optional leading count that repeats the frame ("3 DownArrow"; "20" waits 20 frames).
@@ -29,10 +30,15 @@ string Show()
     var target = scene.BaseController.CurrentTarget;
     var prompts = Engine.Objects.Select(o => o.GetComponent<Interactable>()).Where(i => i != null && i.ButtonPrompt.activeSelf);
     var particles = Engine.Objects.Where(o => o.name == "Particles(Clone)" && o.activeSelf);
+    var log = scene.QuestLog;
+    var rows = log.texts.Where(t => t != null).Select(t => t.GetComponent<Text>().text);
     return $"target {target.name} at {target.transform.position}; player {(scene.Player.activeSelf ? "shown" : "hidden")}; " +
         $"interactor faces {scene.Interactor.transform.rotation * Vector3.down}; {(PauseGame.Paused ? "paused" : "running")}\n" +
         $"movie {(scene.Movie.isPlaying ? "playing" : "stopped")}, {(Screen.fullScreen ? "full screen" : "windowed")}; " +
-        $"prompts: {List(prompts.Select(i => i.gameObject.name))}; particles: {List(particles.Select(p => p.transform.position.ToString()))}\n";
+        $"prompts: {List(prompts.Select(i => i.gameObject.name))}; particles: {List(particles.Select(p => p.transform.position.ToString()))}\n" +
+        $"inventory: {List(scene.Inventory.ItemList.Select(i => i.ItemData.Name + " x" + i.StackCount))}; " +
+        $"notice: {scene.Inventory.Notification.GetComponent<Text>().text}\n" +
+        $"quest log: {(log.BG.enabled ? log.Title.text + " - " + List(rows) : "hidden")}\n";
 }
 
 static string List(System.Collections.Generic.IEnumerable<string> items) => items.Any() ? string.Join(", ", items) : "none";

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The game's scene, built in code as Unity would load it: every field is set before the first
@@ -11,6 +12,8 @@ public class Scene
     public readonly BaseController BaseController;
     public readonly MovieTexture Movie = new MovieTexture();
     public readonly Stamina Stamina;
+    public readonly Inventory Inventory;
+    public readonly QuestLogController QuestLog;
 
     public Scene()
     {
@@ -25,7 +28,8 @@ public class Scene
         BaseController.Player = Player;
         Stamina = Player.AddComponent<Stamina>();
         Stamina.MaxStaminaValue = Stamina.CurrentStaminaValue = 100;
-        Player.AddComponent<Inventory>().ItemList = new List<Item>();
+        Inventory = Player.AddComponent<Inventory>();
+        Inventory.ItemList = new List<Item>();
         var particles = new GameObject("Particles");
         particles.SetActive(false);
         Player.AddComponent<SwitchAnim>().Particles = particles;
@@ -41,6 +45,25 @@ public class Scene
         Bird.AddComponent<Controllable>().ButtonPrompt = Child("ButtonPrompt", Bird);
         Bird.GetComponent<Controllable>().ButtonPrompt.SetActive(false);
 
+        Lay("Feather", 0, -2);
+        Lay("Feather", 0, -4);
+        Lay("Stone", -2, 0);
+        Inventory.Notification = new GameObject("Notification");
+        Inventory.Notification.AddComponent<Text>();
+        Inventory.Notification.AddComponent<PickupNotification>();
+        var quests = new GameObject("QuestManager").AddComponent<QuestManager>();
+        quests.inventory = Inventory;
+        var feathers = new Item { ItemData = { Name = "Feather" }, StackCount = 2 };
+        quests.QuestList = new List<Quest> { new Quest { QuestID = "Collect feathers", QuestItems = new List<Item> { feathers } } };
+        var log = new GameObject("QuestLog");
+        QuestLog = log.AddComponent<QuestLogController>();
+        QuestLog.BG = log.AddComponent<Image>();
+        QuestLog.Title = Child("QuestTitle", log).AddComponent<Text>();
+        QuestLog.TextPrefab = new GameObject("QuestRow");
+        QuestLog.TextPrefab.AddComponent<Text>();
+        QuestLog.GridManager = Child("QuestGrid", log);
+        QuestLog.texts = new List<GameObject>();
+
         Engine.Frame();
     }
 
@@ -53,6 +76,15 @@ public class Scene
         body.AddComponent<CircleCollider2D>().radius = 0.4f;
         body.AddComponent<BaseMovement2D>().Speed = 100;
         return body;
+    }
+
+    static void Lay(string name, float x, float y)
+    {
+        var item = new GameObject(name);
+        item.transform.position = new Vector3(x, y, 0);
+        item.AddComponent<Pickupable>().ItemInfo = new ItemData { Name = name, Description = "A " + name.ToLower() + " on the ground" };
+        item.AddComponent<SpriteRenderer>().sprite = new Sprite();
+        item.AddComponent<CircleCollider2D>().radius = 0.4f;
     }
 
     static GameObject Child(string name, GameObject parent)
