@@ -31,6 +31,8 @@ string Show()
     var prompts = Engine.Objects.Select(o => o.GetComponent<Interactable>()).Where(i => i != null && i.ButtonPrompt.activeSelf);
     var particles = Engine.Objects.Where(o => o.name == "Particles(Clone)" && o.activeSelf);
     var log = scene.QuestLog;
+    var bar = scene.StaminaBar;
+    var slider = bar.GetComponent<Slider>();
     var rows = log.texts.Where(t => t != null).Select(t => t.GetComponent<Text>().text);
     return $"target {target.name} at {target.transform.position}; player {(scene.Player.activeSelf ? "shown" : "hidden")}; " +
         $"interactor faces {scene.Interactor.transform.rotation * Vector3.down}; {(PauseGame.Paused ? "paused" : "running")}\n" +
@@ -38,7 +40,9 @@ string Show()
         $"prompts: {List(prompts.Select(i => i.gameObject.name))}; particles: {List(particles.Select(p => p.transform.position.ToString()))}\n" +
         $"inventory: {List(scene.Inventory.ItemList.Select(i => i.ItemData.Name + " x" + i.StackCount))}; " +
         $"notice: {scene.Inventory.Notification.GetComponent<Text>().text}\n" +
-        $"quest log: {(log.BG.enabled ? log.Title.text + " - " + List(rows) : "hidden")}\n";
+        $"quest log: {(log.BG.enabled ? log.Title.text + " - " + List(rows) : "hidden")}\n" +
+        $"stamina {slider.value}/{slider.maxValue} {(bar.FillImage.color.Equals(bar.ColorFull) ? "ColorFull" : "ColorEmpty")}; " +
+        $"burst {(bar.Particles.activeSelf ? "on" : "off")}; footsteps {(scene.Player.GetComponent<FootStepsSFX>().footSteps.enabled ? "on" : "off")}\n";
 }
 
 static string List(System.Collections.Generic.IEnumerable<string> items) => items.Any() ? string.Join(", ", items) : "none";

@@ -14,6 +14,8 @@ public class Scene
     public readonly Stamina Stamina;
     public readonly Inventory Inventory;
     public readonly QuestLogController QuestLog;
+    public readonly StaminaUI StaminaBar;
+    public readonly GameObject LoadingScreen;
 
     public Scene()
     {
@@ -63,6 +65,16 @@ public class Scene
         QuestLog.TextPrefab.AddComponent<Text>();
         QuestLog.GridManager = Child("QuestGrid", log);
         QuestLog.texts = new List<GameObject>();
+
+        var bar = new GameObject("StaminaBar");
+        bar.AddComponent<Slider>();
+        StaminaBar = bar.AddComponent<StaminaUI>();
+        StaminaBar.FillImage = Child("Fill", bar).AddComponent<Image>();
+        StaminaBar.ColorFull = new Color(0, 1, 0);
+        StaminaBar.ColorEmpty = new Color(1, 0, 0);
+        StaminaBar.Particles = Child("Burst", bar);
+        LoadingScreen = new GameObject("LoadingScreen");
+        LoadingScreen.AddComponent<LoadingScreenManager>().footsteps = Player.GetComponent<FootStepsSFX>();
 
         Engine.Frame();
     }
