@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,8 +13,11 @@ while ((line = Console.ReadLine()) != null)
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
     int count = 1;
-    if (words.Count > 0 && int.TryParse(words[0], out count)) words.RemoveAt(0);
-    else count = 1;
+    if (words.Count > 0 && int.TryParse(words[0], out int repeat))
+    {
+        count = repeat;
+        words.RemoveAt(0);
+    }
     var unknown = words.Where(w => !char.IsLetter(w[0]) || !Enum.TryParse(w, out KeyCode _)).ToList();
     if (unknown.Count > 0)
     {
@@ -45,4 +49,4 @@ string Show()
         $"burst {(bar.Particles.activeSelf ? "on" : "off")}; footsteps {(scene.Player.GetComponent<FootStepsSFX>().footSteps.enabled ? "on" : "off")}\n";
 }
 
-static string List(System.Collections.Generic.IEnumerable<string> items) => items.Any() ? string.Join(", ", items) : "none";
+static string List(IEnumerable<string> items) => items.Any() ? string.Join(", ", items) : "none";

@@ -44,8 +44,9 @@ public class Scene
 
         Bird = Body("Bird", 3);
         Bird.AddComponent<BirdControl>();
-        Bird.AddComponent<Controllable>().ButtonPrompt = Child("ButtonPrompt", Bird);
-        Bird.GetComponent<Controllable>().ButtonPrompt.SetActive(false);
+        var prompt = Child("ButtonPrompt", Bird);
+        prompt.SetActive(false);
+        Bird.AddComponent<Controllable>().ButtonPrompt = prompt;
 
         Lay("Feather", 0, -2);
         Lay("Feather", 0, -4);

@@ -42,7 +42,7 @@ namespace UnityEngine
                 if (m.awake || !m.gameObject.Active) continue;
                 m.awake = true;
                 Send(m, "Awake");
-                if (m.enabled && m.gameObject.Active) Send(m, "OnEnable");
+                if (Running(m)) Send(m, "OnEnable");
             }
             foreach (var m in Behaviours().Where(m => !m.started && Running(m)))
             {
@@ -61,7 +61,7 @@ namespace UnityEngine
         }
 
         static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-        static bool Running(MonoBehaviour m) => m && m.awake && m.enabled && m.gameObject.Active;
+        static bool Running(MonoBehaviour m) => m.awake && m.enabled && m.gameObject.Active;
 
         /// <summary>Calls the named method, whatever its access, as Unity sends a message.</summary>
         internal static void Send(MonoBehaviour m, string name, params object[] args)
@@ -134,7 +134,7 @@ namespace UnityEngine
         static void Touch((CircleCollider2D a, CircleCollider2D b) pair, string message)
         {
             foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
-                if (self && self.gameObject.Active)
+                if (self.gameObject.Active)
                     foreach (var m in self.gameObject.components.OfType<MonoBehaviour>().ToList())
                         if (m.awake) Send(m, message, other);
         }

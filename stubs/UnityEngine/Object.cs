@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public bool activeSelf { get; internal set; } = true;
-        internal bool Active => activeSelf && (transform.parent == null || transform.parent.gameObject.Active);
+        internal bool Active => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.Active);
 
         public T AddComponent<T>() where T : Component, new()
         {
