@@ -62,7 +62,7 @@ namespace UnityEngine
         /// <summary>The shortest rotation that turns the direction from into the direction to.</summary>
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
         {
-            Vector3 a = from * (1 / (float)Math.Sqrt(Vector3.Dot(from, from))), b = to * (1 / (float)Math.Sqrt(Vector3.Dot(to, to)));
+            Vector3 a = Unit(from), b = Unit(to);
             Vector3 axis = Vector3.Cross(a, b);
             float w = 1 + Vector3.Dot(a, b);
             if (w < 1e-6f)
@@ -74,6 +74,8 @@ namespace UnityEngine
             float n = (float)Math.Sqrt(Vector3.Dot(axis, axis) + w * w);
             return new Quaternion(axis.x / n, axis.y / n, axis.z / n, w / n);
         }
+
+        static Vector3 Unit(Vector3 v) => v * (1 / (float)Math.Sqrt(Vector3.Dot(v, v)));
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
