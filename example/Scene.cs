@@ -87,7 +87,7 @@ public class Scene
         body.transform.position = new Vector3(x, 0, 0);
         body.AddComponent<Rigidbody2D>();
         body.AddComponent<CircleCollider2D>().radius = 0.4f;
-        body.AddComponent<BaseMovement2D>().Speed = 100;
+        body.AddComponent<BaseMovement2D>().Speed = 10;
         return body;
     }
 

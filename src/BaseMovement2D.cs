@@ -17,8 +17,8 @@ public class BaseMovement2D : MonoBehaviour
 	
 	void OnInput(InputEvent e)
 	{
-		// Velocity scales with frame time, so movement speed depends on frame rate.
-		GetComponent<Rigidbody2D>().velocity = e.MovementVector * Speed * Time.deltaTime;
+		// Speed is in units a second: physics applies the frame time to the velocity.
+		GetComponent<Rigidbody2D>().velocity = e.MovementVector * Speed;
 
         if (Input.GetKeyDown(KeyCode.Joystick1Button1) || Input.GetKeyDown(KeyCode.E) || PauseGame.Paused || PauseGame.PausedByOther)
         {

@@ -126,7 +126,8 @@ public class Controllable : Interactable
             CheckStaminaEvent checkStaminaEvent = new CheckStaminaEvent();
             source.RaiseEvent(checkStaminaEvent);
 
-            if (check.IsStaminaAvailable)
+            // The player's controller writes back whether it switched to this object.
+            if (switchDetails.isActorSwitched)
             {
                 isSwitched = true;
             }

@@ -60,6 +60,13 @@ public class InteractorScript : MonoBehaviour
 
     protected void OnTriggerExit2D(Collider2D other)
     {
+        // Another object leaving is released alone, so what is still detected in front stays so.
+        if (other.gameObject != objectDetected.DetectedObject)
+        {
+            other.gameObject.RaiseEvent(new ObjectDetectedEvent { DetectedObject = other.gameObject });
+            return;
+        }
+
         // foundIO false with DetectedObject still set tells Interactable to release it. A fresh
         // event then makes the next entry start empty.
         objectDetected.foundIO = false;

@@ -25,7 +25,8 @@ public class MemoryCutScenesMngr : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.JoystickButton7))
         {
 
-            movieTexture.Stop();
+            if (movieTexture != null)
+                movieTexture.Stop();
 
             Screen.fullScreen = false;
         }
@@ -37,7 +38,7 @@ public class MemoryCutScenesMngr : MonoBehaviour
     {
         // Player control stays disabled while the movie plays and comes back once it stops.
         // playEnd is set as soon as playback is seen.
-        if (movieTexture.isPlaying)
+        if (movieTexture != null && movieTexture.isPlaying)
         {
             GetComponent<PlayerController2D>().enabled = false;
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), movieTexture, ScaleMode.StretchToFill);
@@ -46,7 +47,7 @@ public class MemoryCutScenesMngr : MonoBehaviour
 
         }
 
-        if (movieTexture.isPlaying == false)
+        if (movieTexture == null || movieTexture.isPlaying == false)
         {
 
             GetComponent<PlayerController2D>().enabled = true;

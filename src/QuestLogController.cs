@@ -86,6 +86,7 @@ public class QuestLogController : MonoBehaviour {
             {
                 Destroy(text);
             }
+            texts.Clear();
 
             isOn = false;
         }
@@ -102,6 +103,7 @@ public class QuestLogController : MonoBehaviour {
         {
             Destroy(Obj);
         }
+        texts.Clear();
 
         if (currentQuest == null)
             return;

@@ -51,7 +51,8 @@ public class SwitchAnim : MonoBehaviour
 
     void OnSwitch(SwitchActorEvent e)
     {
-        instance = Instantiate(Particles);
+        if (instance == null)
+            instance = Instantiate(Particles);
         instance.transform.position = this.transform.position;
         // Activate runs 0.1 seconds later. Since instance is already set by then, it reuses and
         // repositions that object.

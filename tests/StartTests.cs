@@ -69,9 +69,12 @@ public class StartTests
     public void InteractingWithTheBirdTakesControlOnlyWithStaminaAndTheBirdInFront()
     {
         var scene = Started();
+        Engine.Objects.First(o => o.name == "Feather").transform.position = new Vector3(2.5f, -0.5f, 0);
         Engine.Frame(KeyCode.E);
         Engine.Frame(KeyCode.RightArrow);
         Engine.Frame(KeyCode.RightArrow);
+        // Picking up a feather lying by the bird leaves the bird detected.
+        Engine.Frame(KeyCode.Space);
         scene.Stamina.CurrentStaminaValue = 0;
         Engine.Frame(KeyCode.E);
         Assert.Same(scene.Player, scene.BaseController.CurrentTarget);
