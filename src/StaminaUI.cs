@@ -16,9 +16,9 @@ public class StaminaUI : MonoBehaviour
     private void OnEnable()
     {
         stamina = FindObjectOfType<Stamina>();
-        // Listens on the Stamina object's GameObject rather than on this one, when there is one.
-        if (stamina != null)
-            stamina.gameObject.AddEventListener<AddStaminaEvent>(OnSoulballEvent);
+        // Listens on the Stamina object's GameObject rather than on this one; the Component form
+        // does nothing when no Stamina was found.
+        stamina.AddEventListener<AddStaminaEvent>(OnSoulballEvent);
     }
 
     private void OnDisable()
