@@ -40,7 +40,7 @@ public class BaseController : MonoBehaviour
         Player.SetActive(!Player.activeSelf);
 
         // Moves the new target onto the player's spot; when switching back the player is moved
-        // onto itself here, then line 97 places it.
+        // onto itself here, then OnSwitchActor places it where the animal stood.
         CurrentTarget.transform.position = Player.transform.position;
 
     }

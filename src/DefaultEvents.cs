@@ -10,11 +10,11 @@ public class InitTargetEvent : GameEvent
 
 public class SwitchActorEvent : GameEvent
 {
+    public bool isStaminaAvailable;
     /// <summary>
     /// Listeners write back isActorSwitched, and the sender reads it after raising to learn the
     /// resulting state.
     /// </summary>
-    public bool isStaminaAvailable;
     public bool isActorSwitched;
     public GameObject NewActor;
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Rasises a event replacing the vector 2 of Unity physics 2d for the x and y axis
+/// Raises an event replacing the vector 2 of Unity physics 2d for the x and y axis
 /// </summary>
 public class InputEvent : GameEvent
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sends a event containing an interactable object or NULL if nothing is detected.
+/// Sends an event containing an interactable object or NULL if nothing is detected.
 /// </summary>
 [System.Serializable]
 public class ObjectDetectedEvent : GameEvent
