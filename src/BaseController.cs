@@ -69,8 +69,6 @@ public class BaseController : MonoBehaviour
 		}
         else if (CurrentTarget != Player) 
         {
-            GameObject target = CurrentTarget;
-
             CurrentTarget.GetComponent<Controllable>().isSwitched = false;
 
             // LastAnimal must be set here, or GetComponent throws on null.

@@ -54,8 +54,6 @@ public class QuestLogController : MonoBehaviour {
             BG.enabled = true;
             Title.text = currentQuest.QuestID;
 
-            int i = 0;
-
             foreach(var QuestItem in currentQuest.QuestItems)
             {
                 GameObject temp = Instantiate(TextPrefab);
@@ -68,8 +66,6 @@ public class QuestLogController : MonoBehaviour {
 
                 temp.transform.SetParent(GridManager.transform, false);
                 texts.Add(temp);
-
-                i += 1;
             }
 
             isOn = true;
